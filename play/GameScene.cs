@@ -1,0 +1,193 @@
+// The game's scene as Unity would load it: an object for each controller and each screen with its component,
+// the prefabs, the inspector values and the resources; one generic pass fills every other reference.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class GameScene
+{
+	// the screens that GameController shows and hides, each under its field's name, with its menu's component
+	static readonly (string field, Type menu)[] screens = {
+		("MenuHome", typeof (MenuHome)),
+		("MenuModePlays", typeof (MenuModePlay)),
+		("MenuPlays", typeof (MenuPlay)),
+		("MenuQuestions", typeof (MenuQuestion)),
+		("MenuWin", typeof (MenuWin)),
+		("MenuSettings", typeof (MenuSetting)),
+		("MenuStores", typeof (MenuStore)),
+		("MenuEarnCoins", typeof (MenuEarnCoin)),
+		("MenuLoadSave", typeof (MenuLoadGame)),
+		("MenuShowAlert", typeof (MenuShowAlert)),
+		("MenuShowConfirms", typeof (MenuShowConfirm)),
+		("MenuLanguages", typeof (MenuLanguage)),
+		("LuckyCoins", typeof (LuckyCoins)),
+	};
+
+	static readonly Type[] controllers = {
+		typeof (GameController), typeof (CrosswordsAlgorithm), typeof (TileController), typeof (LanguageController),
+		typeof (SoundController), typeof (SpriteController), typeof (GameServices), typeof (Payment_Controller),
+		typeof (TapjoyManager), typeof (PopUpController), typeof (RateAppController), typeof (MenuHeaderAlert),
+		typeof (ChooseRandomLevel), typeof (BuildDataForDeveloper),
+	};
+
+	// builds the scene, starts it and runs its first frame
+	public static void Load (string dataPath, bool offline, int seed)
+	{
+		Engine.NewScene ();
+		Directory.CreateDirectory (dataPath);
+		Application.persistentDataPath = dataPath;
+		Application.version = "1.0";
+		Application.internetReachability = offline ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+		UnityEngine.Random.InitState (seed);
+
+		Dictionary<string, GameObject> screenObjects = new Dictionary<string, GameObject> ();
+		foreach ((string field, Type menu) in screens) {
+			screenObjects [field] = new GameObject (field);
+			screenObjects [field].AddComponent (menu);
+		}
+		GameObject playScreen = screenObjects ["MenuPlays"];
+		screenObjects ["MenuQuestions"].transform.parent = playScreen.transform;
+		GameObject wrapTile = Child (playScreen, "WrapTile");
+		for (int i = 1; i <= 4; i++) {
+			Control (screenObjects ["MenuStores"], "btnBuy" + i);
+		}
+		MenuHome menuHome = screenObjects ["MenuHome"].GetComponent<MenuHome> ();
+		menuHome.ComboBoxTheme = Child (menuHome.gameObject, "ComboBoxTheme");
+		menuHome.ComboBoxTheme.AddComponent<ComboBoxTheme> ();
+		MenuSetting menuSetting = screenObjects ["MenuSettings"].GetComponent<MenuSetting> ();
+		menuSetting.ComboBoxTheme = Child (menuSetting.gameObject, "ComboBoxTheme");
+		menuSetting.ComboBoxTheme.AddComponent<ComboBoxThemeSetting> ();
+
+		foreach (Type controller in controllers) {
+			new GameObject (controller.Name).AddComponent (controller);
+		}
+
+		GameObject tile = new GameObject ("Tile") { tag = "Tile" };
+		tile.AddComponent<Image> ();
+		tile.AddComponent<Button> ();
+		tile.AddComponent<TileClick> ();
+		Child (tile, "Text").AddComponent<Text> ();
+		GameObject numOrderLeft = new GameObject ("numOrderLeft") { tag = "NumberOrder" };
+		GameObject numOrderRight = new GameObject ("numOrderRight") { tag = "NumberOrder" };
+		GameObject itemDaily = new GameObject ("ItemDaily") { tag = "DailyItemInList" };
+		itemDaily.AddComponent<Image> ();
+		itemDaily.AddComponent<Button> ();
+		itemDaily.AddComponent<ItemDailyPuzzle> ();
+		GameObject itemSaveFile = new GameObject ("ItemFileSave") { tag = "FileItemInList" };
+		itemSaveFile.AddComponent<ItemSaveFile> ();
+
+		GameController gameController = Find<GameController> ();
+		foreach ((string field, Type menu) in screens) {
+			typeof (GameController).GetField (field).SetValue (gameController, screenObjects [field]);
+		}
+		gameController.androidAppUrl = "https://store.example/apps/crossword-de";
+		gameController.androidAppUrlQuick = "https://store.example/apps/crossword-de?review";
+		gameController.androidMoreAppUrl = "https://store.example/developer/crossword";
+		gameController.androidAppEnglish = "https://store.example/apps/crossword-en";
+		gameController.androidAppGerman = "https://store.example/apps/crossword-de";
+		gameController.androidAppRussia = "https://store.example/apps/crossword-ru";
+		gameController.androidAppNorway = "https://store.example/apps/crossword-no";
+		gameController.androidAppSpainish = "https://store.example/apps/crossword-es";
+		gameController.leaderBoardIDHighScore = "crossword_highscore";
+		gameController.leaderBoardIDTopLevel = "crossword_toplevel";
+		gameController.TapjoyPlacementName = "Offerwall";
+		gameController.IAPBuy5000Coins = "coins_5000";
+		gameController.IAPBuy1500Coins = "coins_1500";
+		gameController.IAPBuy500Coins = "coins_500";
+		gameController.IAPBuy100Coins = "coins_100";
+		gameController.totalCoin = 100;
+		gameController.scorePerTile = 10;
+		gameController.totalLevel = 20;
+		gameController.coinDailyCrossword = 50;
+		gameController.coinWinReward = 50;
+		gameController.coinPerHint = 20;
+		gameController.coinShareReward = 100;
+		gameController.coinRateReward = 200;
+		gameController.coinHintAll = 150;
+		gameController.typeAds = "AdMob";
+		gameController.timeDelayAds = 1;
+
+		CrosswordsAlgorithm crosswordsAlgorithm = Find<CrosswordsAlgorithm> ();
+		crosswordsAlgorithm.WrapTile = wrapTile;
+		crosswordsAlgorithm.Tile = tile;
+		crosswordsAlgorithm.numOrderLeft = numOrderLeft.AddComponent<Text> ();
+		crosswordsAlgorithm.numOrderRight = numOrderRight.AddComponent<Text> ();
+		crosswordsAlgorithm.sizeTile = 100;
+		crosswordsAlgorithm.maxCountTile = 12;
+		crosswordsAlgorithm.numberOfWord = 12;
+		screenObjects ["MenuModePlays"].GetComponent<MenuModePlay> ().prefabItemDaily = itemDaily;
+		screenObjects ["MenuLoadSave"].GetComponent<MenuLoadGame> ().prefabItemFileSave = itemSaveFile;
+		Find<LanguageController> ().languageXml = (TextAsset)Resources.Load ("strings");
+		Find<BuildDataForDeveloper> ().dataWords = (TextAsset)Resources.Load ("words");
+		Find<BuildDataForDeveloper> ().nameFileData = "words.txt";
+		Find<PopUpController> ().URL = Path.Combine (AppContext.BaseDirectory, "promo", "promo.json");
+
+		foreach (GameObject gameObject in new List<GameObject> (Engine.sceneObjects)) {
+			foreach (MonoBehaviour behaviour in gameObject.GetComponents<MonoBehaviour> ()) {
+				FillReferences (behaviour);
+			}
+		}
+		foreach (GameObject prefab in new[] { tile, numOrderLeft, numOrderRight, itemDaily, itemSaveFile }) {
+			Engine.MakeAsset (prefab);
+		}
+
+		Engine.StartScene ();
+		Engine.RunFrame ();
+	}
+
+	static T Find<T> () where T : Component
+	{
+		foreach (GameObject gameObject in Engine.sceneObjects) {
+			T found = gameObject.GetComponent<T> ();
+			if (found != null) {
+				return found;
+			}
+		}
+		return null;
+	}
+
+	static GameObject Child (GameObject parent, string name)
+	{
+		GameObject child = new GameObject (name);
+		child.transform.parent = parent.transform;
+		return child;
+	}
+
+	// an object with what the scripts ask of such an object
+	static GameObject Control (GameObject parent, string name)
+	{
+		GameObject control = Child (parent, name);
+		control.AddComponent<Image> ();
+		control.AddComponent<Button> ();
+		control.AddComponent<DOTweenAnimation> ();
+		control.AddComponent<AudioSource> ();
+		control.AddComponent<Text> ();
+		control.AddComponent<ParticleSystem> ();
+		return control;
+	}
+
+	// each reference left empty becomes a child object named after its field; sprites are blank placeholders
+	// named after theirs; public arrays of objects start empty, as Unity's serializer leaves them
+	static void FillReferences (MonoBehaviour behaviour)
+	{
+		foreach (FieldInfo field in behaviour.GetType ().GetFields (BindingFlags.Public | BindingFlags.Instance)) {
+			Type type = field.FieldType;
+			if (field.GetValue (behaviour) != null) {
+				continue;
+			}
+			if (type == typeof (Sprite)) {
+				field.SetValue (behaviour, new Sprite { name = field.Name });
+			} else if (type.IsArray && typeof (UnityEngine.Object).IsAssignableFrom (type.GetElementType ())) {
+				field.SetValue (behaviour, Array.CreateInstance (type.GetElementType (), 0));
+			} else if (type == typeof (GameObject)) {
+				field.SetValue (behaviour, Control (behaviour.gameObject, field.Name));
+			} else if (type == typeof (Text) || type == typeof (Image) || type == typeof (Button) || type == typeof (ParticleSystem)) {
+				field.SetValue (behaviour, Control (behaviour.gameObject, field.Name).GetComponent (type));
+			}
+		}
+	}
+}
