@@ -109,7 +109,7 @@ public static class GameScene
 		gameController.coinRateReward = 200;
 		gameController.coinHintAll = 150;
 		gameController.typeAds = "AdMob";
-		gameController.timeDelayAds = 1;
+		gameController.timeDelayAds = 2;
 
 		CrosswordsAlgorithm crosswordsAlgorithm = Find<CrosswordsAlgorithm> ();
 		crosswordsAlgorithm.WrapTile = wrapTile;

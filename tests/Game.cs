@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+// The game as a player runs it: the scene the host builds, driven by the host's commands, with what the
+// game prints (and the errors it logs) kept for the test to read.
+public sealed class Game : IDisposable
+{
+	public readonly string DataPath;
+	readonly Host host = new Host ();
+	readonly StringWriter output = new StringWriter ();
+	readonly StringWriter errors = new StringWriter ();
+	readonly TextWriter consoleOut = Console.Out;
+	readonly TextWriter consoleError = Console.Error;
+
+	public Game (bool offline = false, string dataPath = null, int seed = 1)
+	{
+		DataPath = dataPath ?? Directory.CreateTempSubdirectory ("crossword").FullName;
+		Console.SetOut (output);
+		Console.SetError (errors);
+		GameScene.Load (DataPath, offline, seed);
+	}
+
+	// the same data on the next launch
+	public Game Relaunch (bool offline = false)
+	{
+		Dispose ();
+		return new Game (offline, DataPath);
+	}
+
+	public string Output {
+		get { return output.ToString (); }
+	}
+
+	public string Errors {
+		get { return errors.ToString (); }
+	}
+
+	public Game Do (params string[] commands)
+	{
+		foreach (string command in commands) {
+			host.Run (command);
+		}
+		return this;
+	}
+
+	// what the player sees from now on
+	public string Next (params string[] commands)
+	{
+		int seen = Output.Length;
+		Do (commands);
+		return Output.Substring (seen);
+	}
+
+	public static GameObject Object (string name)
+	{
+		return Engine.sceneObjects.First (o => o.name == name);
+	}
+
+	public static string Text (string name)
+	{
+		return Object (name).GetComponent<Text> ().text;
+	}
+
+	public static bool Shows (string name)
+	{
+		return Engine.sceneObjects.Any (o => o.name == name && o.activeInHierarchy);
+	}
+
+	public void Dispose ()
+	{
+		Console.SetOut (consoleOut);
+		Console.SetError (consoleError);
+	}
+}
