@@ -51,6 +51,7 @@ public static class GameScene
 		}
 		GameObject playScreen = screenObjects ["MenuPlays"];
 		screenObjects ["MenuQuestions"].transform.parent = playScreen.transform;
+		screenObjects ["MenuQuestions"].AddComponent<DOTweenAnimation> ();
 		GameObject wrapTile = Child (playScreen, "WrapTile");
 		for (int i = 1; i <= 4; i++) {
 			Control (screenObjects ["MenuStores"], "btnBuy" + i);
