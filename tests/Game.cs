@@ -46,6 +46,12 @@ public sealed class Game : IDisposable
 		return this;
 	}
 
+	// from the home screen into a crossword of that mode: Level or FreeStyle
+	public Game Play (string mode)
+	{
+		return Do ("MenuHome.ButtonPlayGame", "wait 0.2", "MenuModePlay.Button" + mode + "Mode", "wait 0.2");
+	}
+
 	// what the player sees from now on
 	public string Next (params string[] commands)
 	{

@@ -218,7 +218,7 @@ public class MenuStore : MonoBehaviour
 
 	public IEnumerator processNoContentOffer ()
 	{
-		LanguageController.languageController.txtVideoReward_EarnCoin.text = LanguageController.languageController.temptxtVideoRewardNoContent_EarnCoin;
+		LanguageController.languageController.txtFreeCoin_Store.text = LanguageController.languageController.temptxtVideoRewardNoContent_EarnCoin;
 		yield return new WaitForSeconds (2f);
 		LanguageController.languageController.txtFreeCoin_Store.text = LanguageController.languageController.temptxtVideoReward_EarnCoin;
 		

@@ -11,6 +11,7 @@ public class Payment_Controller : MonoBehaviour
 	{
 		
 		paymentController = this;
+		SA_Singleton<UM_InAppPurchaseManager>.instance.OnPurchaseFinished += paid => { if (paid) BuyDone (); };
 	}
 	
 	
