@@ -52,6 +52,45 @@ public sealed class Game : IDisposable
 		return Do ("MenuHome.ButtonPlayGame", "wait 0.2", "MenuModePlay.Button" + mode + "Mode", "wait 0.2");
 	}
 
+	// the tiles of a word of the crossword on show, as `tap` numbers them
+	public static (int x, int y)[] Tiles (CrossedWord word)
+	{
+		int top = CrosswordsAlgorithm.crosswordsAlgorithm.maxCountTile - 1 + word.StartingPosition.Y;
+		return Enumerable.Range (0, word.Size).Select (i => word.WordDirection == CrossedWord.Direction.Horizontal ? (word.StartingPosition.X + i, top) : (word.StartingPosition.X, top - i)).ToArray ();
+	}
+
+	// taps the word's first tile (twice when the first tap takes the other direction)
+	public Game Select (CrossedWord word)
+	{
+		(int x, int y) first = Tiles (word) [0];
+		Do ("tap " + first.x + " " + first.y);
+		if (CrosswordsAlgorithm.crosswordsAlgorithm.txtQuestion.text != word.Clue + " (" + word.Size + ")") {
+			Do ("tap " + first.x + " " + first.y);
+		}
+		return this;
+	}
+
+	// types the letters of the word's tiles that are not solved yet
+	public Game Type (CrossedWord word)
+	{
+		(int x, int y)[] tiles = Tiles (word);
+		for (int i = 0; i < word.Size; i++) {
+			if (CrosswordsAlgorithm.crosswordsAlgorithm.ArrayTileCharacterHint [tiles [i].x, tiles [i].y] == ' ') {
+				Do ("TileController.processTile " + char.ToUpper (word.Word [i]));
+			}
+		}
+		return this;
+	}
+
+	// solves the crossword on show word by word, as a player who knows the answers
+	public Game Solve ()
+	{
+		foreach (CrossedWord word in CrosswordsAlgorithm.crosswordsAlgorithm.CrToShow.ToArray ()) {
+			Select (word).Type (word).Do ("wait 0.4");
+		}
+		return this;
+	}
+
 	// what the player sees from now on
 	public string Next (params string[] commands)
 	{

@@ -308,7 +308,7 @@ public class CrosswordsAlgorithm : MonoBehaviour
 						strLevelPathResource = "level_" + PlayerPrefs.GetInt ("levelSaveFreeStyle", 1);
 						break;
 				case "Level":
-						if (PlayerPrefs.GetInt ("levelSaveLevel", 1) == GameController.gamecontroller.totalLevel) {
+						if (PlayerPrefs.GetInt ("levelSaveLevel", 1) > GameController.gamecontroller.totalLevel) {
 								PlayerPrefs.SetInt ("levelSaveLevel", 1);
 						}
 						strLevelPathResource = "level_" + PlayerPrefs.GetInt ("levelSaveLevel", 1);
