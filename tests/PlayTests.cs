@@ -12,7 +12,7 @@ public class PlayTests
 		get { return CrosswordsAlgorithm.crosswordsAlgorithm; }
 	}
 
-	static IEnumerable<string> Level (int level)
+	public static IEnumerable<string> Level (int level)
 	{
 		TextAsset data = (TextAsset)Resources.Load ("level_" + level);
 		return ((List<CrossedWord>)new BinaryFormatter ().Deserialize (new MemoryStream (data.bytes))).Select (w => w.Word);

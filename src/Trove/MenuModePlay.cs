@@ -321,12 +321,12 @@ public class MenuModePlay : MonoBehaviour
 				XmlNodeList nodeOldRemove = xmlDoc.SelectNodes("List/Daily[@name=\""+i+"\"]");
 				nodeOldRemove[0].ParentNode.RemoveChild (nodeOldRemove[0]);
 			}
-			int newIndexItem = 1;
-			for(int i = totalDaysOldVsNow+1 ; i <=7 ; i++)
+			int newIndexItem = 7-totalDaysOldVsNow;
+			for(int i = 7 ; i > totalDaysOldVsNow ; i--)
 			{
 				XmlNode nodeRename = xmlDoc.SelectSingleNode("List/Daily[@name=\""+newIndexItem+"\"]");
 				nodeRename.Attributes["name"].Value = i.ToString();
-				newIndexItem++;
+				newIndexItem--;
 			}
 			for(int i = totalDaysOldVsNow ; i >0  ; i--)
 			{
