@@ -25,7 +25,7 @@ public class LevelTests
 	}
 
 	// every run of two or more letters in a row (left to right) or a column (top down) is one of the words
-	static void AssertReadsAsOne (List<CrossedWord> words, int size)
+	internal static void AssertReadsAsOne (List<CrossedWord> words, int size)
 	{
 		Dictionary<(int, int), char> grid = Grid (words, size);
 		List<string> runs = new List<string> ();
