@@ -1,4 +1,5 @@
-// Stand-in for Ultimate Mobile's ads: there is no ad network here; each ad and banner prints what a player would see.
+// Stand-in for Ultimate Mobile's ads: there is no ad network here; each ad and banner prints what a player would see,
+// and without a network no interstitial shows.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -27,15 +28,20 @@ public static class UM_AdManager
 		ShowInterstitialAd ();
 	}
 
+	// without a network no ad loads
 	public static void LoadInterstitialAd ()
 	{
-		if (OnInterstitialLoaded != null) {
-			OnInterstitialLoaded ();
+		Action answer = Application.internetReachability == NetworkReachability.NotReachable ? OnInterstitialLoadFail : OnInterstitialLoaded;
+		if (answer != null) {
+			answer ();
 		}
 	}
 
 	public static void ShowInterstitialAd ()
 	{
+		if (Application.internetReachability == NetworkReachability.NotReachable) {
+			return;
+		}
 		Console.WriteLine ("ad: interstitial shown");
 		if (OnInterstitialClosed != null) {
 			OnInterstitialClosed ();
