@@ -28,7 +28,7 @@ public class DailyTests
 		game.Do ("ItemDailyPuzzle[1].ButtonDailyPuzzle", "wait 0.1");
 		Assert.True (Game.Shows ("MenuPlays"));
 		Assert.Equal ("Daily", PlayerPrefs.GetString ("ItemSelectedMode"));
-		Assert.Equal (PlayTests.Level (int.Parse (level.Substring (6))), CrosswordsAlgorithm.crosswordsAlgorithm.CrToShow.Select (w => w.Word));
+		Assert.Equal (Game.Level (int.Parse (level.Substring (6))), CrosswordsAlgorithm.crosswordsAlgorithm.CrToShow.Select (w => w.Word));
 		game.Solve ().Do ("wait 3.5");
 		Assert.True (Game.Shows ("MenuWin"));
 		Assert.Equal (150f, PlayerPrefs.GetFloat ("totalCoin"));

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
@@ -14,15 +13,14 @@ public class DeveloperTests
 		GameController.gamecontroller.totalLevel = 2;
 		game.Do ("BuildDataForDeveloper.ButtonBuildData");
 		foreach (string level in new[] { "level_1.bytes", "level_2.bytes" }) {
-			using FileStream data = File.OpenRead (Path.Combine (game.DataPath, level));
-			LevelTests.AssertReadsAsOne ((List<CrossedWord>)new BinaryFormatter ().Deserialize (data), CrosswordsAlgorithm.crosswordsAlgorithm.maxCountTile);
+			LevelTests.AssertReadsAsOne (Game.Crossword (File.ReadAllBytes (Path.Combine (game.DataPath, level))), CrosswordsAlgorithm.crosswordsAlgorithm.maxCountTile);
 		}
 		Assert.False (File.Exists (Path.Combine (game.DataPath, "level_3.bytes")));
 
 		GameController.gamecontroller.totalLevel = 20;
 		game.Play ("Level").Do ("CrosswordsAlgorithm.ClearDraw", "CrosswordsAlgorithm.NewGame");
 		List<CrossedWord> drawn = CrosswordsAlgorithm.crosswordsAlgorithm.CrToShow;
-		Assert.NotEqual (PlayTests.Level (1), drawn.Select (w => w.Word));
+		Assert.NotEqual (Game.Level (1), drawn.Select (w => w.Word));
 		Assert.Equal (drawn.SelectMany (Game.Tiles).Distinct ().Count (), GameObject.FindGameObjectsWithTag ("Tile").Length);
 		Assert.StartsWith ("1 - " + drawn [0].Clue, MenuQuestion.menuQuestion.txtQuestionList.GetComponent<UnityEngine.UI.Text> ().text);
 		Assert.Empty (game.Errors);

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -97,6 +99,17 @@ public sealed class Game : IDisposable
 		int seen = Output.Length;
 		Do (commands);
 		return Output.Substring (seen);
+	}
+
+	// a crossword as OpenData reads it from a level file
+	public static List<CrossedWord> Crossword (byte[] data)
+	{
+		return (List<CrossedWord>)new BinaryFormatter ().Deserialize (new MemoryStream (data));
+	}
+
+	public static IEnumerable<string> Level (int level)
+	{
+		return Crossword (((TextAsset)Resources.Load ("level_" + level)).bytes).Select (w => w.Word);
 	}
 
 	public static GameObject Object (string name)

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
@@ -49,8 +47,7 @@ public class LevelTests
 			AssertReadsAsOne (crosswords.CrToShow, crosswords.maxCountTile);
 		}
 		for (int level = 1; level <= GameController.gamecontroller.totalLevel; level++) {
-			TextAsset data = (TextAsset)Resources.Load ("level_" + level);
-			AssertReadsAsOne ((List<CrossedWord>)new BinaryFormatter ().Deserialize (new MemoryStream (data.bytes)), crosswords.maxCountTile);
+			AssertReadsAsOne (Game.Crossword (((TextAsset)Resources.Load ("level_" + level)).bytes), crosswords.maxCountTile);
 		}
 	}
 

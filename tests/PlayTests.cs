@@ -1,7 +1,5 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -12,20 +10,19 @@ public class PlayTests
 		get { return CrosswordsAlgorithm.crosswordsAlgorithm; }
 	}
 
-	public static IEnumerable<string> Level (int level)
+	static GameObject Tile ((int x, int y) tile)
 	{
-		TextAsset data = (TextAsset)Resources.Load ("level_" + level);
-		return ((List<CrossedWord>)new BinaryFormatter ().Deserialize (new MemoryStream (data.bytes))).Select (w => w.Word);
+		return GameObject.FindGameObjectsWithTag ("Tile").First (t => t.transform.localPosition.x == tile.x * Crosswords.sizeTile && t.transform.localPosition.y == tile.y * Crosswords.sizeTile);
 	}
 
 	static string Letter ((int x, int y) tile)
 	{
-		return GameObject.FindGameObjectsWithTag ("Tile").First (t => t.transform.localPosition.x == tile.x * Crosswords.sizeTile && t.transform.localPosition.y == tile.y * Crosswords.sizeTile).transform.GetChild (0).GetComponent<Text> ().text;
+		return Tile (tile).transform.GetChild (0).GetComponent<Text> ().text;
 	}
 
 	static string Sprite ((int x, int y) tile)
 	{
-		return GameObject.FindGameObjectsWithTag ("Tile").First (t => t.transform.localPosition.x == tile.x * Crosswords.sizeTile && t.transform.localPosition.y == tile.y * Crosswords.sizeTile).GetComponent<Button> ().image.sprite.name;
+		return Tile (tile).GetComponent<Button> ().image.sprite.name;
 	}
 
 	// a word that crosses another at its first tile, and that other word
@@ -49,7 +46,7 @@ public class PlayTests
 
 		Assert.True (Game.Shows ("MenuPlays"));
 		Assert.False (Game.Shows ("MenuModePlays"));
-		Assert.Equal (Level (20), Crosswords.CrToShow.Select (w => w.Word));
+		Assert.Equal (Game.Level (20), Crosswords.CrToShow.Select (w => w.Word));
 		Assert.Equal (Crosswords.CrToShow.SelectMany (Game.Tiles).Distinct ().Count (), GameObject.FindGameObjectsWithTag ("Tile").Length);
 		Assert.StartsWith ("1 - " + Crosswords.CrToShow [0].Clue + " (" + Crosswords.CrToShow [0].Size + ")\n2 - ", MenuQuestion.menuQuestion.txtQuestionList.GetComponent<Text> ().text);
 		Assert.Equal ("20", MenuPlay.menuPlay.txtLevel.text);
@@ -69,7 +66,7 @@ public class PlayTests
 
 		int opened = PlayerPrefs.GetInt ("levelSaveFreeStyle");
 		Assert.InRange (opened, 11, 20);
-		Assert.Equal (Level (opened), Crosswords.CrToShow.Select (w => w.Word));
+		Assert.Equal (Game.Level (opened), Crosswords.CrToShow.Select (w => w.Word));
 		Assert.NotEmpty (GameObject.FindGameObjectsWithTag ("Tile"));
 		Assert.False (MenuPlay.menuPlay.scoreObject.activeSelf);
 		Assert.True (File.Exists (Path.Combine (game.DataPath, "saveFreeStyle_1.bytes")));
@@ -204,7 +201,7 @@ public class PlayTests
 
 		game.Do ("MenuWin.ButtonNextLevel", "wait 0.2");
 		Assert.False (Game.Shows ("MenuWin"));
-		Assert.Equal (Level (2), Crosswords.CrToShow.Select (w => w.Word));
+		Assert.Equal (Game.Level (2), Crosswords.CrToShow.Select (w => w.Word));
 		Assert.Equal ("2", MenuPlay.menuPlay.txtLevel.text);
 
 		game.Do ("MenuPlay.ButtonMenu", "wait 0.2", "MenuSetting.ButtonHome", "wait 0.2", "MenuModePlay.ButtonLevelMode", "wait 0.2");
