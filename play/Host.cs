@@ -31,9 +31,12 @@ public class Host
 				UnityEngine.Input.Press (Enum.Parse<KeyCode> (words [1]));
 				break;
 			case "answer":
-				if (!MobileNativeRateUs.Answer (Enum.Parse<MNDialogResult> (words [1]))) {
-					Console.WriteLine ("no rate dialog is open");
-				}
+				MNDialogResult result = Enum.Parse<MNDialogResult> (words [1]);
+				Handler (() => {
+					if (!MobileNativeRateUs.Answer (result)) {
+						Console.WriteLine ("no rate dialog is open");
+					}
+				});
 				break;
 			case "wait":
 				Engine.Wait (double.Parse (words [1], CultureInfo.InvariantCulture));
@@ -45,10 +48,20 @@ public class Host
 				Call (words);
 				break;
 			}
+		} catch (Exception e) {
+			Console.WriteLine ("cannot do '" + line.Trim () + "': " + e.Message);
+		}
+	}
+
+	// runs the game's own code as Unity runs a button's handler: an exception is logged and the game goes on
+	static void Handler (Action action)
+	{
+		try {
+			action ();
 		} catch (TargetInvocationException e) {
 			Engine.LogException (e.InnerException);
-		} catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is InvalidOperationException) {
-			Console.WriteLine ("cannot do '" + line.Trim () + "': " + e.Message);
+		} catch (Exception e) {
+			Engine.LogException (e);
 		}
 	}
 
@@ -68,10 +81,12 @@ public class Host
 		string[] arguments = words.Skip (1).ToArray ();
 		MethodInfo method = type.GetMethods ().First (m => m.Name == words [0].Substring (dot + 1) && m.GetParameters ().Length == arguments.Length);
 		object[] values = method.GetParameters ().Select ((p, i) => Argument (p.ParameterType, arguments [i])).ToArray ();
-		object result = method.Invoke (target, values);
-		if (result is IEnumerator) {
-			((MonoBehaviour)target).StartCoroutine ((IEnumerator)result);
-		}
+		Handler (() => {
+			object result = method.Invoke (target, values);
+			if (result is IEnumerator) {
+				((MonoBehaviour)target).StartCoroutine ((IEnumerator)result);
+			}
+		});
 	}
 
 	object Argument (Type type, string word)
@@ -95,7 +110,7 @@ public class Host
 	{
 		float size = CrosswordsAlgorithm.crosswordsAlgorithm.sizeTile;
 		GameObject tile = GameObject.FindGameObjectsWithTag ("Tile").First (t => t.transform.localPosition.x / size == x && t.transform.localPosition.y / size == y);
-		tile.GetComponent<TileClick> ().clickTile ();
+		Handler (tile.GetComponent<TileClick> ().clickTile);
 	}
 
 	// the scene's objects in the order of their tree, roots in creation order

@@ -3,16 +3,13 @@ using System;
 
 public class UM_NotificationController : SA_Singleton<UM_NotificationController>
 {
-	int lastId;
-
 	// nothing is delivered here, so nothing is pending
 	public void CancelAllLocalNotifications ()
 	{
 	}
 
-	public int ScheduleLocalNotification (string title, string message, int seconds)
+	public void ScheduleLocalNotification (string title, string message, int seconds)
 	{
 		Console.WriteLine ("notification scheduled in " + seconds + " s: " + title + " - " + message);
-		return ++lastId;
 	}
 }

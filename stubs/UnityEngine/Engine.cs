@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public const double frameStep = 0.02;
+		const double frameStep = 0.02;
 
 		internal static readonly List<GameObject> objects = new List<GameObject> ();
 		internal static bool started;
@@ -27,7 +27,7 @@ namespace UnityEngine
 			public bool endOfFrame;
 		}
 
-		public static double time {
+		static double time {
 			get { return frame * frameStep; }
 		}
 

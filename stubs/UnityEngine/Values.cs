@@ -22,11 +22,6 @@ namespace UnityEngine
 		{
 			return new Vector3 (v.x, v.y, 0f);
 		}
-
-		public static implicit operator Vector2 (Vector3 v)
-		{
-			return new Vector2 (v.x, v.y);
-		}
 	}
 
 	public struct Vector3
@@ -54,19 +49,11 @@ namespace UnityEngine
 		}
 	}
 
+	// nothing is drawn here, so no one reads a rectangle's values
 	public struct Rect
 	{
-		public float x;
-		public float y;
-		public float width;
-		public float height;
-
 		public Rect (float x, float y, float width, float height)
 		{
-			this.x = x;
-			this.y = y;
-			this.width = width;
-			this.height = height;
 		}
 	}
 
@@ -134,11 +121,8 @@ namespace UnityEngine
 	[AttributeUsage (AttributeTargets.Field)]
 	public class HeaderAttribute : Attribute
 	{
-		public readonly string header;
-
 		public HeaderAttribute (string header)
 		{
-			this.header = header;
 		}
 	}
 

@@ -8,11 +8,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class YieldInstruction
-	{
-	}
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal readonly float seconds;
 
@@ -22,7 +18,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class WaitForEndOfFrame : YieldInstruction
+	public class WaitForEndOfFrame
 	{
 	}
 
