@@ -28,7 +28,7 @@ public sealed class Game : IDisposable
 	// the same data on the next launch
 	public Game Relaunch (bool offline = false)
 	{
-		Dispose ();
+		RestoreConsole ();
 		return new Game (offline, DataPath);
 	}
 
@@ -127,9 +127,15 @@ public sealed class Game : IDisposable
 		return Engine.sceneObjects.Any (o => o.name == name && o.activeInHierarchy);
 	}
 
-	public void Dispose ()
+	void RestoreConsole ()
 	{
 		Console.SetOut (consoleOut);
 		Console.SetError (consoleError);
+	}
+
+	public void Dispose ()
+	{
+		RestoreConsole ();
+		Directory.Delete (DataPath, true);
 	}
 }
