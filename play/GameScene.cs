@@ -81,7 +81,7 @@ public static class GameScene
 		GameObject itemSaveFile = new GameObject ("ItemFileSave") { tag = "FileItemInList" };
 		itemSaveFile.AddComponent<ItemSaveFile> ();
 
-		GameController gameController = Find<GameController> ();
+		GameController gameController = UnityEngine.Object.FindObjectOfType<GameController> ();
 		foreach ((string field, Type menu) in screens) {
 			typeof (GameController).GetField (field).SetValue (gameController, screenObjects [field]);
 		}
@@ -112,7 +112,7 @@ public static class GameScene
 		gameController.typeAds = "AdMob";
 		gameController.timeDelayAds = 2;
 
-		CrosswordsAlgorithm crosswordsAlgorithm = Find<CrosswordsAlgorithm> ();
+		CrosswordsAlgorithm crosswordsAlgorithm = UnityEngine.Object.FindObjectOfType<CrosswordsAlgorithm> ();
 		crosswordsAlgorithm.WrapTile = wrapTile;
 		crosswordsAlgorithm.Tile = tile;
 		crosswordsAlgorithm.numOrderLeft = numOrderLeft.AddComponent<Text> ();
@@ -122,10 +122,11 @@ public static class GameScene
 		crosswordsAlgorithm.numberOfWord = 12;
 		screenObjects ["MenuModePlays"].GetComponent<MenuModePlay> ().prefabItemDaily = itemDaily;
 		screenObjects ["MenuLoadSave"].GetComponent<MenuLoadGame> ().prefabItemFileSave = itemSaveFile;
-		Find<LanguageController> ().languageXml = (TextAsset)Resources.Load ("strings");
-		Find<BuildDataForDeveloper> ().dataWords = (TextAsset)Resources.Load ("words");
-		Find<BuildDataForDeveloper> ().nameFileData = "words.txt";
-		Find<PopUpController> ().URL = Path.Combine (AppContext.BaseDirectory, "promo", "promo.json");
+		UnityEngine.Object.FindObjectOfType<LanguageController> ().languageXml = (TextAsset)Resources.Load ("strings");
+		BuildDataForDeveloper buildData = UnityEngine.Object.FindObjectOfType<BuildDataForDeveloper> ();
+		buildData.dataWords = (TextAsset)Resources.Load ("words");
+		buildData.nameFileData = "words.txt";
+		UnityEngine.Object.FindObjectOfType<PopUpController> ().URL = Path.Combine (AppContext.BaseDirectory, "promo", "promo.json");
 
 		foreach (GameObject gameObject in new List<GameObject> (Engine.sceneObjects)) {
 			foreach (MonoBehaviour behaviour in gameObject.GetComponents<MonoBehaviour> ()) {
@@ -138,17 +139,6 @@ public static class GameScene
 
 		Engine.StartScene ();
 		Engine.RunFrame ();
-	}
-
-	static T Find<T> () where T : Component
-	{
-		foreach (GameObject gameObject in Engine.sceneObjects) {
-			T found = gameObject.GetComponent<T> ();
-			if (found != null) {
-				return found;
-			}
-		}
-		return null;
 	}
 
 	static GameObject Child (GameObject parent, string name)

@@ -312,13 +312,7 @@ namespace UnityEngine
 		// the one component of this type in the scene, made on a new object when there is none
 		internal static T FindOrCreate<T> () where T : MonoBehaviour, new()
 		{
-			foreach (GameObject gameObject in objects) {
-				T found = gameObject.GetComponent<T> ();
-				if (found != null) {
-					return found;
-				}
-			}
-			return new GameObject (typeof (T).Name).AddComponent<T> ();
+			return Object.FindObjectOfType<T> () ?? new GameObject (typeof (T).Name).AddComponent<T> ();
 		}
 	}
 }

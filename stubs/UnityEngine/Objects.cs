@@ -20,6 +20,18 @@ namespace UnityEngine
 			return Engine.Instantiate (original, position);
 		}
 
+		// the first component of this type in the scene, in creation order; null when there is none
+		public static T FindObjectOfType<T> () where T : Component
+		{
+			foreach (GameObject gameObject in Engine.objects) {
+				T found = gameObject.GetComponent<T> ();
+				if (found != null) {
+					return found;
+				}
+			}
+			return null;
+		}
+
 		public static void Destroy (Object obj)
 		{
 			GameObject gameObject = obj as GameObject;
