@@ -140,6 +140,50 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void KeysTypeOnlyWhileTheKeyboardIsOn ()
+	{
+		using Game game = new Game ();
+		game.Play ("Level");
+		CrossedWord word = Crosswords.CrToShow [0];
+		(int x, int y)[] tiles = Game.Tiles (word);
+
+		Assert.DoesNotContain ("soundTrue", game.Next ("TileController.processTile A"));
+		game.Select (word).Type (word).Do ("wait 0.4");
+		File.Delete (Path.Combine (game.DataPath, "saveLevel_1.bytes"));
+		string heard = game.Next ("TileController.processTile X", "tap " + tiles [1].x + " " + tiles [1].y, "TileController.processTile X");
+		Assert.DoesNotContain ("soundTrue", heard);
+		Assert.False (File.Exists (Path.Combine (game.DataPath, "saveLevel_1.bytes")));
+		Assert.Equal (word.Word.ToUpper (), string.Concat (tiles.Select (Letter)));
+		Assert.All (tiles, t => Assert.Equal ("TileDone", Sprite (t)));
+
+		game.Solve ();
+		Assert.True (Game.Shows ("MenuWin"));
+		Assert.Empty (game.Errors);
+	}
+
+	[Fact]
+	public void DeleteAfterAHintClearsTheLetterThatItTakesOff ()
+	{
+		using Game game = new Game ();
+		game.Play ("Level");
+		CrossedWord word = Crosswords.CrToShow.First (w => w.WordDirection == CrossedWord.Direction.Horizontal && w.Size >= 5);
+		(int x, int y)[] tiles = Game.Tiles (word);
+		game.Select (word).Do ("MenuPlay.ButtonHint", "wait 0.2");
+		for (int i = 1; i <= 3; i++) {
+			game.Do ("TileController.processTile " + char.ToUpper (word.Word [i]));
+		}
+
+		game.Do ("MenuPlay.ButtonDelete", "MenuPlay.ButtonDelete", "tap " + tiles [4].x + " " + tiles [4].y, "TileController.processTile " + char.ToUpper (word.Word [4]));
+		Assert.Equal (string.Empty, Letter (tiles [3]));
+		Assert.All (tiles.Skip (1), t => Assert.NotEqual ("TileDone", Sprite (t)));
+		Assert.Equal ("0", MenuPlay.menuPlay.txtScore.text);
+
+		game.Do ("tap " + tiles [3].x + " " + tiles [3].y, "TileController.processTile " + char.ToUpper (word.Word [3]));
+		Assert.All (tiles, t => Assert.Equal ("TileDone", Sprite (t)));
+		Assert.Empty (game.Errors);
+	}
+
+	[Fact]
 	public void AHintCostsCoinsAndRevealsTheActiveTileOrOpensTheStore ()
 	{
 		using Game game = new Game ();

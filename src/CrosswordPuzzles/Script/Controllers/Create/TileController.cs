@@ -320,6 +320,7 @@ public class TileController : MonoBehaviour {
 
 	public void processTile(string s)
 	{
+		if (!stageOfKeyboard) return;
 		bool flagNextQuestion = true;
 		if (s == " ") {
 			try{
@@ -421,7 +422,7 @@ public class TileController : MonoBehaviour {
 					if(item.transform.localPosition.y/ CrosswordsAlgorithm.crosswordsAlgorithm.sizeTile == listTileInput[posCurrentTitle].posY){
 						item.GetComponent<Button>().GetComponentInChildren<Text>().text=string.Empty;
 						item.GetComponent<Button>().image.sprite=TileChoose;
-						CrosswordsAlgorithm.crosswordsAlgorithm.ArrayTileCharacterTempInput[listTileInputTemp[posCurrentTitle].posX, listTileInputTemp[posCurrentTitle].posY]=' ';
+						CrosswordsAlgorithm.crosswordsAlgorithm.ArrayTileCharacterTempInput[listTileInput[posCurrentTitle].posX, listTileInput[posCurrentTitle].posY]=' ';
 					}
 				}
 			}
