@@ -13,6 +13,12 @@ public class DailyTests
 		return GameObject.FindGameObjectsWithTag ("DailyItemInList").Select (o => o.GetComponent<ItemDailyPuzzle> ()).ToArray ();
 	}
 
+	static void MoveDatesTwoDaysBack (Game game)
+	{
+		string list = Path.Combine (game.DataPath, "ListDailyMisson.xml");
+		File.WriteAllText (list, Regex.Replace (File.ReadAllText (list), "date=\"([^\"]+)\"", m => "date=\"" + DateTime.Parse (m.Groups [1].Value).AddDays (-2).ToShortDateString () + "\""));
+	}
+
 	[Fact]
 	public void DailyPuzzlesAreDownloadedPlayedAndDoneAndMoveOnWithTheDays ()
 	{
@@ -38,13 +44,32 @@ public class DailyTests
 		Assert.Equal ("done", Items () [0].dailyPuzzleStatus);
 		Assert.Equal ("iconDailyDone", Items () [0].iconStatusDaily.sprite.name);
 
-		string list = Path.Combine (game.DataPath, "ListDailyMisson.xml");
-		File.WriteAllText (list, Regex.Replace (File.ReadAllText (list), "date=\"([^\"]+)\"", m => "date=\"" + DateTime.Parse (m.Groups [1].Value).AddDays (-2).ToShortDateString () + "\""));
+		MoveDatesTwoDaysBack (game);
 		game.Do ("MenuModePlay.ButtonHome", "wait 0.2", "MenuHome.ButtonPlayGame", "wait 0.2");
 		Assert.Equal (Enumerable.Range (1, 7).Select (i => "Tagesrätsel #" + i), Items ().Select (item => item.txtDailyName.text));
 		Assert.Equal (Enumerable.Range (0, 7).Select (i => DateTime.Now.AddDays (-i).ToString ("MMM. d, yyyy")), Items ().Select (item => item.txtDailyDate.text));
 		Assert.Equal (new[] { "download", "download", "done", "download", "download", "download", "download" }, Items ().Select (item => item.dailyPuzzleStatus));
 		Assert.Empty (game.Errors);
+	}
+
+	[Fact]
+	public void ANewDaysPuzzleDiffersFromThoseInTheListOnTheNextLaunch ()
+	{
+		Game game = new Game ();
+		game.Do ("MenuHome.ButtonPlayGame", "wait 0.2");
+		string[] levels = Items ().Select (item => item.fileNameDataForDaily).ToArray ();
+		// only the list's levels are not won yet, so the new days can only take the two that drop out
+		for (int level = 1; level <= GameController.gamecontroller.totalLevel; level++) {
+			PlayerPrefs.SetInt ("level_" + level, levels.Contains ("level_" + level) ? 0 : 1);
+		}
+		MoveDatesTwoDaysBack (game);
+
+		using (game = game.Relaunch ()) {
+			game.Do ("MenuHome.ButtonPlayGame", "wait 0.2");
+			Assert.Equal (7, Items ().Length);
+			Assert.Equal (levels.OrderBy (l => l), Items ().Select (item => item.fileNameDataForDaily).OrderBy (l => l));
+			Assert.Empty (game.Errors);
+		}
 	}
 
 	[Fact]

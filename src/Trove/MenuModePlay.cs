@@ -54,6 +54,7 @@ public class MenuModePlay : MonoBehaviour
 		{
 			try
 			{
+				readDailyListXMLToView ();
 				processUpdateListDaily ();
 				readDailyListXMLToView ();
 			}
