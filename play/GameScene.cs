@@ -102,7 +102,7 @@ public static class GameScene
 		gameController.IAPBuy100Coins = "coins_100";
 		gameController.totalCoin = 100;
 		gameController.scorePerTile = 10;
-		gameController.totalLevel = 20;
+		gameController.totalLevel = 100;
 		gameController.coinDailyCrossword = 50;
 		gameController.coinWinReward = 50;
 		gameController.coinPerHint = 20;

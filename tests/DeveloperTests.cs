@@ -10,6 +10,7 @@ public class DeveloperTests
 	public void TheDevelopersToolWritesLevelsAndNewGameDrawsAFreshCrossword ()
 	{
 		using Game game = new Game ();
+		int totalLevel = GameController.gamecontroller.totalLevel;
 		GameController.gamecontroller.totalLevel = 2;
 		game.Do ("BuildDataForDeveloper.ButtonBuildData");
 		foreach (string level in new[] { "level_1.bytes", "level_2.bytes" }) {
@@ -17,7 +18,7 @@ public class DeveloperTests
 		}
 		Assert.False (File.Exists (Path.Combine (game.DataPath, "level_3.bytes")));
 
-		GameController.gamecontroller.totalLevel = 20;
+		GameController.gamecontroller.totalLevel = totalLevel;
 		game.Play ("Level").Do ("CrosswordsAlgorithm.ClearDraw", "CrosswordsAlgorithm.NewGame");
 		List<CrossedWord> drawn = CrosswordsAlgorithm.crosswordsAlgorithm.CrToShow;
 		Assert.NotEqual (Game.Level (1), drawn.Select (w => w.Word));

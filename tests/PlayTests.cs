@@ -41,15 +41,16 @@ public class PlayTests
 	public void LevelModeOpensTheSavedLevel ()
 	{
 		using Game game = new Game ();
-		PlayerPrefs.SetInt ("levelSaveLevel", 20);
+		int last = GameController.gamecontroller.totalLevel;
+		PlayerPrefs.SetInt ("levelSaveLevel", last);
 		game.Play ("Level");
 
 		Assert.True (Game.Shows ("MenuPlays"));
 		Assert.False (Game.Shows ("MenuModePlays"));
-		Assert.Equal (Game.Level (20), Crosswords.CrToShow.Select (w => w.Word));
+		Assert.Equal (Game.Level (last), Crosswords.CrToShow.Select (w => w.Word));
 		Assert.Equal (Crosswords.CrToShow.SelectMany (Game.Tiles).Distinct ().Count (), GameObject.FindGameObjectsWithTag ("Tile").Length);
 		Assert.StartsWith ("1 - " + Crosswords.CrToShow [0].Clue + " (" + Crosswords.CrToShow [0].Size + ")\n2 - ", MenuQuestion.menuQuestion.txtQuestionList.GetComponent<Text> ().text);
-		Assert.Equal ("20", MenuPlay.menuPlay.txtLevel.text);
+		Assert.Equal (last.ToString (), MenuPlay.menuPlay.txtLevel.text);
 		Assert.Equal ("0", MenuPlay.menuPlay.txtScore.text);
 		Assert.True (File.Exists (Path.Combine (game.DataPath, "saveLevel_1.bytes")));
 		Assert.Empty (game.Errors);
@@ -65,7 +66,7 @@ public class PlayTests
 		game.Play ("FreeStyle");
 
 		int opened = PlayerPrefs.GetInt ("levelSaveFreeStyle");
-		Assert.InRange (opened, 11, 20);
+		Assert.InRange (opened, 11, GameController.gamecontroller.totalLevel);
 		Assert.Equal (Game.Level (opened), Crosswords.CrToShow.Select (w => w.Word));
 		Assert.NotEmpty (GameObject.FindGameObjectsWithTag ("Tile"));
 		Assert.False (MenuPlay.menuPlay.scoreObject.activeSelf);
