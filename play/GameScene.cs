@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using DG.Tweening;
 using UnityEngine;
@@ -25,6 +26,14 @@ public static class GameScene
 		("MenuShowConfirms", typeof (MenuShowConfirm)),
 		("MenuLanguages", typeof (MenuLanguage)),
 		("LuckyCoins", typeof (LuckyCoins)),
+	};
+
+	// LanguageController's texts sit under the screens that they label, as the ends of their names group them
+	static readonly (string group, string screen)[] labels = {
+		("_Home", "MenuHome"), ("_ModePlay", "MenuModePlays"), ("txtModeFreeStyle", "MenuModePlays"), ("txtModeLevel", "MenuModePlays"),
+		("txtDailyPuzzle", "MenuModePlays"), ("_Play", "MenuPlays"), ("_Win", "MenuWin"), ("txtButtonShareFriends", "MenuWin"),
+		("txtButtonLucky", "MenuWin"), ("_Setting", "MenuSettings"), ("_MenuSave", "MenuLoadSave"), ("_Store", "MenuStores"),
+		("_EarnCoin", "MenuEarnCoins"), ("_Language", "MenuLanguages"), ("txtErrorAlert", "MenuShowAlert"),
 	};
 
 	static readonly Type[] controllers = {
@@ -57,11 +66,12 @@ public static class GameScene
 			Control (screenObjects ["MenuStores"], "btnBuy" + i);
 		}
 		MenuHome menuHome = screenObjects ["MenuHome"].GetComponent<MenuHome> ();
-		menuHome.ComboBoxTheme = Child (menuHome.gameObject, "ComboBoxTheme");
-		menuHome.ComboBoxTheme.AddComponent<ComboBoxTheme> ();
+		menuHome.ComboBoxTheme = ThemeList<ComboBoxTheme> (menuHome.gameObject);
 		MenuSetting menuSetting = screenObjects ["MenuSettings"].GetComponent<MenuSetting> ();
-		menuSetting.ComboBoxTheme = Child (menuSetting.gameObject, "ComboBoxTheme");
-		menuSetting.ComboBoxTheme.AddComponent<ComboBoxThemeSetting> ();
+		menuSetting.ComboBoxTheme = ThemeList<ComboBoxThemeSetting> (menuSetting.gameObject);
+		MenuLoadGame menuLoadGame = screenObjects ["MenuLoadSave"].GetComponent<MenuLoadGame> ();
+		menuLoadGame.NoSavedGame = Control (menuLoadGame.gameObject, "NoSavedGame");
+		menuLoadGame.txtNoSavedGame = Control (menuLoadGame.NoSavedGame, "txtNoSavedGame").GetComponent<Text> ();
 
 		foreach (Type controller in controllers) {
 			new GameObject (controller.Name).AddComponent (controller);
@@ -112,7 +122,28 @@ public static class GameScene
 		gameController.typeAds = "AdMob";
 		gameController.timeDelayAds = 2;
 
+		LanguageController languageController = UnityEngine.Object.FindObjectOfType<LanguageController> ();
 		CrosswordsAlgorithm crosswordsAlgorithm = UnityEngine.Object.FindObjectOfType<CrosswordsAlgorithm> ();
+		// one clue line on the play screen: the clue, the prompt when a crossword starts, shown again after a win
+		crosswordsAlgorithm.txtQuestion = Control (playScreen, "txtQuestion").GetComponent<Text> ();
+		languageController.txtQuestion_Play = crosswordsAlgorithm.txtQuestion;
+		playScreen.GetComponent<MenuPlay> ().txtQuestion = crosswordsAlgorithm.txtQuestion.gameObject;
+		foreach (FieldInfo field in typeof (LanguageController).GetFields ().Where (f => f.FieldType == typeof (Text) && f.GetValue (languageController) == null)) {
+			string screen = labels.Where (label => field.Name.EndsWith (label.group)).Select (label => label.screen).FirstOrDefault ();
+			if (screen != null) {
+				field.SetValue (languageController, Control (screenObjects [screen], field.Name).GetComponent<Text> ());
+			}
+		}
+		screenObjects ["MenuShowAlert"].GetComponent<MenuShowAlert> ().txtErrorAlert = languageController.txtErrorAlert;
+		// an object shown and hidden as a whole holds what is inside it
+		MenuHeaderAlert menuHeaderAlert = UnityEngine.Object.FindObjectOfType<MenuHeaderAlert> ();
+		menuHeaderAlert.ObjectMenuHeaderAlert = Control (menuHeaderAlert.gameObject, "ObjectMenuHeaderAlert");
+		languageController.txtAlertMissionHeader = Control (menuHeaderAlert.ObjectMenuHeaderAlert, "txtAlertMissionHeader").GetComponent<Text> ();
+		PopUpController popUpController = UnityEngine.Object.FindObjectOfType<PopUpController> ();
+		popUpController.PopUp_Full = Control (popUpController.gameObject, "PopUp_Full");
+		popUpController.ImageContent_Full = Control (popUpController.PopUp_Full, "ImageContent_Full").GetComponent<Image> ();
+		popUpController.URL = Path.Combine (AppContext.BaseDirectory, "promo", "promo.json");
+
 		crosswordsAlgorithm.WrapTile = wrapTile;
 		crosswordsAlgorithm.Tile = tile;
 		crosswordsAlgorithm.numOrderLeft = numOrderLeft.AddComponent<Text> ();
@@ -122,11 +153,10 @@ public static class GameScene
 		crosswordsAlgorithm.numberOfWord = 12;
 		screenObjects ["MenuModePlays"].GetComponent<MenuModePlay> ().prefabItemDaily = itemDaily;
 		screenObjects ["MenuLoadSave"].GetComponent<MenuLoadGame> ().prefabItemFileSave = itemSaveFile;
-		UnityEngine.Object.FindObjectOfType<LanguageController> ().languageXml = (TextAsset)Resources.Load ("strings");
+		languageController.languageXml = (TextAsset)Resources.Load ("strings");
 		BuildDataForDeveloper buildData = UnityEngine.Object.FindObjectOfType<BuildDataForDeveloper> ();
 		buildData.dataWords = (TextAsset)Resources.Load ("words");
 		buildData.nameFileData = "words.txt";
-		UnityEngine.Object.FindObjectOfType<PopUpController> ().URL = Path.Combine (AppContext.BaseDirectory, "promo", "promo.json");
 
 		foreach (GameObject gameObject in new List<GameObject> (Engine.sceneObjects)) {
 			foreach (MonoBehaviour behaviour in gameObject.GetComponents<MonoBehaviour> ()) {
@@ -146,6 +176,18 @@ public static class GameScene
 		GameObject child = new GameObject (name);
 		child.transform.parent = parent.transform;
 		return child;
+	}
+
+	// a theme list, closed at launch; its component sits on the screen's theme button, its item texts inside the list
+	static GameObject ThemeList<T> (GameObject screen) where T : ComboBoxTheme, new ()
+	{
+		GameObject list = Child (screen, "ComboBoxTheme");
+		list.SetActive (false);
+		T comboBox = Control (screen, "btnTheme").AddComponent<T> ();
+		comboBox.txtItemTheme1 = Control (list, "txtItemTheme1").GetComponent<Text> ();
+		comboBox.txtItemTheme2 = Control (list, "txtItemTheme2").GetComponent<Text> ();
+		comboBox.txtItemTheme3 = Control (list, "txtItemTheme3").GetComponent<Text> ();
+		return list;
 	}
 
 	// an object with what the scripts ask of such an object

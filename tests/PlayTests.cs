@@ -341,6 +341,16 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void NewPutsThePromptOnTheClueLine ()
+	{
+		using Game game = new Game ();
+		game.Play ("FreeStyle").Select (Crosswords.CrToShow [0]);
+		game.Do ("MenuPlay.ButtonMenu", "wait 0.2", "MenuSetting.ButtonNew", "wait 0.2");
+		Assert.Equal ("Tippe auf ein Feld, um die Frage zu sehen", Crosswords.txtQuestion.text);
+		Assert.Empty (game.Errors);
+	}
+
+	[Fact]
 	public void TheMissionAlertShowsAfterTwoMinutesOfPlay ()
 	{
 		using Game game = new Game ();
