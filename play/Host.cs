@@ -78,6 +78,10 @@ public class Host
 		Type type = typeof (GameController).Assembly.GetType (typeName, true);
 		List<Component> instances = Components ().Where (c => c.GetType () == type).ToList ();
 		Component target = number == 0 ? instances.First () : instances.Where (c => c.gameObject.activeInHierarchy).ElementAt (number - 1);
+		if (!target.gameObject.activeInHierarchy) {
+			Console.WriteLine (Hidden (target.gameObject).name + " is not on screen");
+			return;
+		}
 		string[] arguments = words.Skip (1).ToArray ();
 		MethodInfo method = type.GetMethods ().First (m => m.Name == words [0].Substring (dot + 1) && m.GetParameters ().Length == arguments.Length);
 		object[] values = method.GetParameters ().Select ((p, i) => Argument (p.ParameterType, arguments [i])).ToArray ();
@@ -87,6 +91,13 @@ public class Host
 				((MonoBehaviour)target).StartCoroutine ((IEnumerator)result);
 			}
 		});
+	}
+
+	// the outermost hidden object that holds this one: the screen that isn't showing
+	static GameObject Hidden (GameObject gameObject)
+	{
+		GameObject outer = gameObject.transform.parent == null ? null : Hidden (gameObject.transform.parent.gameObject);
+		return outer ?? (gameObject.activeSelf ? null : gameObject);
 	}
 
 	object Argument (Type type, string word)
