@@ -38,7 +38,7 @@ public class PromotionAndAdsTests
 	}
 
 	[Fact]
-	public void TheBannerShowsInPlayAndInterstitialsFollowTheCadenceAndAWin ()
+	public void TheBannerShowsInPlayAndInterstitialsFollowTheConfigsCadenceAndAWin ()
 	{
 		using Game game = new Game ();
 		string seen = game.Next ("MenuHome.ButtonPlayGame", "wait 0.2", "MenuModePlay.ButtonLevelMode", "wait 1.3");
@@ -47,8 +47,10 @@ public class PromotionAndAdsTests
 
 		seen = game.Next ("MenuPlay.ButtonMenu", "wait 0.2", "MenuSetting.ButtonHome", "wait 0.2");
 		Assert.Contains ("ad: banner hidden", seen);
-		Assert.Equal (0, Count (game.Next ("MenuModePlay.ButtonLevelMode", "wait 1.3"), "ad: interstitial shown"));
-		game.Do ("MenuPlay.ButtonMenu", "wait 0.2", "MenuSetting.ButtonHome", "wait 0.2");
+		for (int start = 2; start <= 3; start++) {
+			Assert.Equal (0, Count (game.Next ("MenuModePlay.ButtonLevelMode", "wait 1.3"), "ad: interstitial shown"));
+			game.Do ("MenuPlay.ButtonMenu", "wait 0.2", "MenuSetting.ButtonHome", "wait 0.2");
+		}
 		Assert.Equal (1, Count (game.Next ("MenuModePlay.ButtonLevelMode", "wait 1.3"), "ad: interstitial shown"));
 
 		PlayerPrefs.SetFloat ("totalCoin", 300);
