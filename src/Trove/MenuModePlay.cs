@@ -54,7 +54,6 @@ public class MenuModePlay : MonoBehaviour
 		{
 			try
 			{
-				readDailyListXMLToView ();
 				processUpdateListDaily ();
 				readDailyListXMLToView ();
 			}
@@ -287,6 +286,7 @@ public class MenuModePlay : MonoBehaviour
 		XmlDocument xmlDoc = new XmlDocument();
 
 		xmlDoc.Load(sPath);
+		foreach (XmlNode nodeItem in xmlDoc.SelectNodes("List/Daily")) arrayLevelCurrent.Add(nodeItem.Attributes["file"].Value);
 
 		XmlNode node = xmlDoc.SelectSingleNode("List/Daily[@name=\"1\"]");
 		DateTime dateItemFirst = Convert.ToDateTime (node.Attributes["date"].Value);
