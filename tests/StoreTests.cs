@@ -1,3 +1,4 @@
+using TapjoyUnity;
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +31,13 @@ public class StoreTests
 		Assert.Equal ("Gerade keine Angebote", Game.Text ("txtFreeCoin_Store"));
 		game.Do ("wait 2.1");
 		Assert.Equal ("Gratis-Münzen", Game.Text ("txtFreeCoin_Store"));
+
+		// the offerwall closed twice, then it pays once
+		TapjoyManager.tapjoyManager.HandlePlacementContentDismiss (null);
+		TapjoyManager.tapjoyManager.HandlePlacementContentDismiss (null);
+		Tapjoy.EarnCurrency ("coins", 50);
+		game.Do ("wait 0.3");
+		Assert.Equal (150f, PlayerPrefs.GetFloat ("totalCoin"));
 		Assert.Empty (game.Errors);
 	}
 

@@ -1,5 +1,5 @@
 // Stand-in for the Tapjoy offerwall SDK. There is no ad network here: a placement request succeeds with no content,
-// and no currency is ever earned.
+// and currency is earned only by a test's own call (EarnCurrency, internal).
 using System;
 
 namespace TapjoyUnity
@@ -16,6 +16,13 @@ namespace TapjoyUnity
 
 		public static void GetCurrencyBalance ()
 		{
+		}
+
+		internal static void EarnCurrency (string currencyName, int amount)
+		{
+			if (OnEarnedCurrency != null) {
+				OnEarnedCurrency (currencyName, amount);
+			}
 		}
 
 		public static void ShowDefaultEarnedCurrencyAlert ()

@@ -48,6 +48,13 @@ public class TapjoyManager : MonoBehaviour
 
 	public void waitRequestOffer()
 	{
+		Tapjoy.OnAwardCurrencyResponse -= this.HandleAwardCurrencyResponse;
+		Tapjoy.OnAwardCurrencyResponseFailure -= this.HandleAwardCurrencyResponseFailure;
+		Tapjoy.OnSpendCurrencyResponse -= this.HandleSpendCurrencyResponse;
+		Tapjoy.OnSpendCurrencyResponseFailure -= this.HandleSpendCurrencyResponseFailure;
+		Tapjoy.OnGetCurrencyBalanceResponse -= this.HandleGetCurrencyBalanceResponse;
+		Tapjoy.OnGetCurrencyBalanceResponseFailure -= this.HandleGetCurrencyBalanceResponseFailure;
+		Tapjoy.OnEarnedCurrency -= this.HandleEarnedCurrency;
 		Tapjoy.OnAwardCurrencyResponse += this.HandleAwardCurrencyResponse;
 		Tapjoy.OnAwardCurrencyResponseFailure += this.HandleAwardCurrencyResponseFailure;
 		Tapjoy.OnSpendCurrencyResponse += this.HandleSpendCurrencyResponse;
