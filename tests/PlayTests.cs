@@ -359,6 +359,12 @@ public class PlayTests
 		Assert.True (Game.Shows ("ObjectMenuHeaderAlert"));
 		game.Do ("wait 8.1");
 		Assert.False (Game.Shows ("ObjectMenuHeaderAlert"));
+
+		// all daily puzzles done since the list was last read
+		string list = Path.Combine (game.DataPath, "ListDailyMisson.xml");
+		File.WriteAllText (list, File.ReadAllText (list).Replace ("\"download\"", "\"done\""));
+		game.Do ("MenuPlay.ButtonMenu", "wait 0.2", "MenuSetting.ButtonHome", "wait 0.2", "MenuModePlay.ButtonLevelMode", "wait 120.5");
+		Assert.NotEqual ("Heute warten noch Tagesrätsel auf dich!", LanguageController.languageController.txtAlertMissionHeader.text);
 		Assert.Empty (game.Errors);
 	}
 }

@@ -60,7 +60,7 @@ public class MenuModePlay : MonoBehaviour
 			catch
 			{
 				File.WriteAllText(GameController.gamecontroller.getPath()+"/ListDailyMisson.xml", CreateDailyListXML ());
-				startMenuModePlay ();
+				readDailyListXMLToView ();
 			}
 		}
 		else
@@ -82,11 +82,12 @@ public class MenuModePlay : MonoBehaviour
 	public void readDailyListXMLToView()
 	{
 		ClearListItemDaily ();
+		completeAllDailyMission = true;
 
 		float heightOfList = 0;
 
 		string sPath = GameController.gamecontroller.getPath()+"/ListDailyMisson.xml";
-		XmlReader reader = XmlReader.Create(sPath);
+		using XmlReader reader = XmlReader.Create(sPath);
 		XmlDocument xmlDoc = new XmlDocument();
 		xmlDoc.Load(reader);
 		XmlNodeList List1 = xmlDoc.GetElementsByTagName("List");
