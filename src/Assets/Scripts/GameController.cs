@@ -422,7 +422,11 @@ public class GameController : MonoBehaviour {
 	}
 
 	public string getPathPlatForm(string pathAndroid, string pathiOS){
+#if UNITY_IOS
+		return pathiOS;
+#else
 		return pathAndroid;
+#endif
 	}
 
 	//process display type ads

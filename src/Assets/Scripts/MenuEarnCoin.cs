@@ -157,7 +157,7 @@ public class MenuEarnCoin: MonoBehaviour {
 			GameController.gamecontroller.MenuShowAlert_Show ();
 			MenuShowAlert.menuShowAlert.startMenuShowAlert (LanguageController.languageController.noconnectionStr);
 		} else {
-			Application.OpenURL (GameController.gamecontroller.getPathPlatForm (GameController.gamecontroller.androidAppUrlQuick, GameController.gamecontroller.iOSMoreAppUrl));
+			Application.OpenURL (GameController.gamecontroller.getPathPlatForm (GameController.gamecontroller.androidAppUrlQuick, GameController.gamecontroller.iOSAppUrl));
 
 			StartCoroutine (GameController.gamecontroller.DelayButton (btnEarnCoin4));
 			if (PlayerPrefs.GetInt ("dayNowCheckRateCount") != 1) {
