@@ -77,7 +77,7 @@ public class Host
 		}
 		Type type = typeof (GameController).Assembly.GetType (typeName, true);
 		List<Component> instances = Components ().Where (c => c.GetType () == type).ToList ();
-		Component target = number == 0 ? instances.First () : instances.Where (c => c.gameObject.activeInHierarchy).ElementAt (number - 1);
+		Component target = number == 0 ? instances.OrderBy (c => !c.gameObject.activeInHierarchy).First () : instances.Where (c => c.gameObject.activeInHierarchy).ElementAt (number - 1);
 		if (!target.gameObject.activeInHierarchy) {
 			Console.WriteLine (Hidden (target.gameObject).name + " is not on screen");
 			return;

@@ -160,7 +160,7 @@ public class MenuLoadGame : MonoBehaviour
 		if(PlayerPrefs.GetInt("StageXMLListFileSave",0) == 1)
 		{
 			string sPath = GameController.gamecontroller.getPath()+"/SaveLoadFileList.xml";
-			XmlReader reader = XmlReader.Create(sPath);
+			using XmlReader reader = XmlReader.Create(sPath);
 			XmlDocument xmlDoc = new XmlDocument();
 			xmlDoc.Load(reader);
 			XmlNodeList List1 = xmlDoc.GetElementsByTagName("Files");

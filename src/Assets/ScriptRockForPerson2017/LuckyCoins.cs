@@ -80,7 +80,7 @@ public class LuckyCoins : MonoBehaviour {
 			txtDisplay.text = i.ToString ();
 			yield return new WaitForSeconds (0.001f);
 		}
-		int random = Random.Range (0, 20);
+		int random = Random.Range (0, randomArr.Length);
 		luckyNumb = randomArr [random];
 		totalCoin += luckyNumb;
 		txtDisplay.text = luckyNumb.ToString ();

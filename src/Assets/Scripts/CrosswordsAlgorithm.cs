@@ -314,7 +314,7 @@ public class CrosswordsAlgorithm : MonoBehaviour
 						strLevelPathResource = "level_" + PlayerPrefs.GetInt ("levelSaveLevel", 1);
 						break;
 				default:
-						if (PlayerPrefs.GetInt ("levelSaveLevel", 1) == GameController.gamecontroller.totalLevel) {
+						if (PlayerPrefs.GetInt ("levelSaveLevel", 1) > GameController.gamecontroller.totalLevel) {
 								PlayerPrefs.SetInt ("levelSaveLevel", 1);
 						}
 						strLevelPathResource = "level_" + PlayerPrefs.GetInt ("levelSaveLevel", 1);
@@ -419,11 +419,11 @@ public class CrosswordsAlgorithm : MonoBehaviour
 						isOpenSaveOK = true;
 
 						BinaryFormatter deserializer = new BinaryFormatter ();
-						FileStream stream1 = File.Open (pathFileOpen + "/" + txtFileName + "_1.bytes", FileMode.Open);
-						FileStream stream2 = File.Open (pathFileOpen + "/" + txtFileName + "_2.bytes", FileMode.Open);
-						FileStream stream3 = File.Open (pathFileOpen + "/" + txtFileName + "_3.bytes", FileMode.Open);
-						FileStream stream4 = File.Open (pathFileOpen + "/" + txtFileName + "_4.bytes", FileMode.Open);
-						FileStream stream5 = File.Open (pathFileOpen + "/" + txtFileName + "_5.bytes", FileMode.Open);
+						using FileStream stream1 = File.Open (pathFileOpen + "/" + txtFileName + "_1.bytes", FileMode.Open);
+						using FileStream stream2 = File.Open (pathFileOpen + "/" + txtFileName + "_2.bytes", FileMode.Open);
+						using FileStream stream3 = File.Open (pathFileOpen + "/" + txtFileName + "_3.bytes", FileMode.Open);
+						using FileStream stream4 = File.Open (pathFileOpen + "/" + txtFileName + "_4.bytes", FileMode.Open);
+						using FileStream stream5 = File.Open (pathFileOpen + "/" + txtFileName + "_5.bytes", FileMode.Open);
 						
 						CrToShow = (List<CrossedWord>)deserializer.Deserialize (stream1);
 						ArrayTileCharacter = (char[,])deserializer.Deserialize (stream2);
@@ -456,11 +456,11 @@ public class CrosswordsAlgorithm : MonoBehaviour
 						isOpenSaveOK = true;
 		
 						BinaryFormatter deserializer = new BinaryFormatter ();
-						FileStream stream1 = File.Open (pathFileOpen + "/" + fileNameSave + "_1.bytes", FileMode.Open);
-						FileStream stream2 = File.Open (pathFileOpen + "/" + fileNameSave + "_2.bytes", FileMode.Open);
-						FileStream stream3 = File.Open (pathFileOpen + "/" + fileNameSave + "_3.bytes", FileMode.Open);
-						FileStream stream4 = File.Open (pathFileOpen + "/" + fileNameSave + "_4.bytes", FileMode.Open);
-						FileStream stream5 = File.Open (pathFileOpen + "/" + fileNameSave + "_5.bytes", FileMode.Open);
+						using FileStream stream1 = File.Open (pathFileOpen + "/" + fileNameSave + "_1.bytes", FileMode.Open);
+						using FileStream stream2 = File.Open (pathFileOpen + "/" + fileNameSave + "_2.bytes", FileMode.Open);
+						using FileStream stream3 = File.Open (pathFileOpen + "/" + fileNameSave + "_3.bytes", FileMode.Open);
+						using FileStream stream4 = File.Open (pathFileOpen + "/" + fileNameSave + "_4.bytes", FileMode.Open);
+						using FileStream stream5 = File.Open (pathFileOpen + "/" + fileNameSave + "_5.bytes", FileMode.Open);
 
 						CrToShow = (List<CrossedWord>)deserializer.Deserialize (stream1);
 						ArrayTileCharacter = (char[,])deserializer.Deserialize (stream2);

@@ -79,7 +79,7 @@ public class GameServices : MonoBehaviour {
 	}
 	
 	public void HiddenBannerAd_LowerCenter(){
-		if(GameController.gamecontroller.checkConnection()){
+		if(bannerId > 0){
 			UM_AdManager.DestroyBanner(bannerId);
 			bannerId =0;
 		}

@@ -274,7 +274,7 @@ public class PopUpController : MonoBehaviour {
             if (www1.texture != null)
             {
                 sprite_PushIcon = Sprite.Create(www1.texture, new Rect(0, 0, 513, 164), Vector2.zero);
-                arrDataPushIcon.Add(txt_Url_PushIcon, sprite_PushIcon);
+                arrDataPushIcon[txt_Url_PushIcon] = sprite_PushIcon;
             }
             PushIcon.GetComponent<Image>().sprite = sprite_PushIcon;
 
