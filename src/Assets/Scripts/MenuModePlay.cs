@@ -333,9 +333,9 @@ public class MenuModePlay : MonoBehaviour
 			for(int i = totalDaysOldVsNow ; i >0  ; i--)
 			{
 				//find node
-				XmlNode donot = xmlDoc.SelectSingleNode("//List");
+				XmlNode nodeList = xmlDoc.SelectSingleNode("//List");
 				//add
-				XmlNode limit = xmlDoc.CreateNode(XmlNodeType.Element, "Daily", null);
+				XmlNode nodeNew = xmlDoc.CreateNode(XmlNodeType.Element, "Daily", null);
 
 				//set attribute
 				XmlAttribute attNameItem = xmlDoc.CreateAttribute("name");
@@ -363,11 +363,11 @@ public class MenuModePlay : MonoBehaviour
 				attFileItem.Value = levelrandomAndCheck;
 
 				//end set attribute
-				limit.Attributes.Append(attNameItem);
-				limit.Attributes.Append(attDateItem);
-				limit.Attributes.Append(attStatusItem);
-				limit.Attributes.Append(attFileItem);
-				donot.InsertBefore(limit, donot.FirstChild);
+				nodeNew.Attributes.Append(attNameItem);
+				nodeNew.Attributes.Append(attDateItem);
+				nodeNew.Attributes.Append(attStatusItem);
+				nodeNew.Attributes.Append(attFileItem);
+				nodeList.InsertBefore(nodeNew, nodeList.FirstChild);
 
 			}
 			xmlDoc.Save(sPath);

@@ -162,11 +162,11 @@ public class MenuStore : MonoBehaviour
 		
 		iconCoin.GetComponent<DG.Tweening.DOTweenAnimation>().DOPlayBackwards();
 		
-		float scoreAdd2;
+		float coinEnd;
 		
-		scoreAdd2 = coinStart+coinAdd;
+		coinEnd = coinStart+coinAdd;
 		
-		while (coinStart <= scoreAdd2) 
+		while (coinStart <= coinEnd) 
 		{		
 			totalCoin.text = coinStart.ToString("#,0;(#,0)");
 			

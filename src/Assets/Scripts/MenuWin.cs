@@ -218,11 +218,11 @@ public class MenuWin : MonoBehaviour
 		
 		MenuPlay.menuPlay.coinIcon.GetComponent<DG.Tweening.DOTweenAnimation>().DOPlayBackwards();
 		
-		float scoreAdd2;
+		float scoreEnd;
 		
-		scoreAdd2 = scoreStart+scoreAdd;
+		scoreEnd = scoreStart+scoreAdd;
 		
-		while (scoreStart <= scoreAdd2) 
+		while (scoreStart <= scoreEnd) 
 		{		
 			MenuPlay.menuPlay.txtTotalCoin.text = scoreStart.ToString("#,0;(#,0)");
 			
