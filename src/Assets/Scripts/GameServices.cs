@@ -148,8 +148,8 @@ public class GameServices : MonoBehaviour {
 	
 	IEnumerator DelayshowLeaderBoard() {
 		yield return new WaitForSeconds(0.8f);
-		SA_Singleton<UM_GameServiceManager>.instance.SubmitScore(GameController.gamecontroller.leaderBoardIDHighScore,(long)((int)PlayerPrefs.GetFloat("totalScore", 0)));
-		SA_Singleton<UM_GameServiceManager>.instance.SubmitScore(GameController.gamecontroller.leaderBoardIDTopLevel,(long)PlayerPrefs.GetInt("levelSaveLevel", 1));
+		SA_Singleton<UM_GameServiceManager>.instance.SubmitScore(GameController.gamecontroller.leaderBoardIDHighScore,(int)PlayerPrefs.GetFloat("totalScore", 0));
+		SA_Singleton<UM_GameServiceManager>.instance.SubmitScore(GameController.gamecontroller.leaderBoardIDTopLevel,PlayerPrefs.GetInt("levelSaveLevel", 1));
 		yield return new WaitForSeconds(0.2f);
 		SA_Singleton<UM_GameServiceManager>.Instance.ShowLeaderBoardsUI();
 	}
@@ -161,8 +161,8 @@ public class GameServices : MonoBehaviour {
 
 	IEnumerator DelaysubmitScoreLeaderBoard() {
 		yield return new WaitForSeconds(0.8f);
-		SA_Singleton<UM_GameServiceManager>.instance.SubmitScore(GameController.gamecontroller.leaderBoardIDHighScore,(long)((int)PlayerPrefs.GetFloat("totalScore", 0)));
-		SA_Singleton<UM_GameServiceManager>.instance.SubmitScore(GameController.gamecontroller.leaderBoardIDTopLevel,(long)PlayerPrefs.GetInt("levelSaveLevel", 1));
+		SA_Singleton<UM_GameServiceManager>.instance.SubmitScore(GameController.gamecontroller.leaderBoardIDHighScore,(int)PlayerPrefs.GetFloat("totalScore", 0));
+		SA_Singleton<UM_GameServiceManager>.instance.SubmitScore(GameController.gamecontroller.leaderBoardIDTopLevel,PlayerPrefs.GetInt("levelSaveLevel", 1));
 		yield return new WaitForSeconds(0.2f);
 		SA_Singleton<UM_GameServiceManager>.Instance.ShowLeaderBoardsUI();
 	}

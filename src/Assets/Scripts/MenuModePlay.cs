@@ -119,7 +119,7 @@ public class MenuModePlay : MonoBehaviour
 				ItemDailyPuzzle.itemDailyPuzzle.txtDailyDate.text = Convert.ToDateTime( node2.Attributes["date"].Value).ToString("MMM. d, yyyy");
 				ItemDailyPuzzle.itemDailyPuzzle.fileNameDataForDaily = node2.Attributes["file"].InnerText;
 				//add to list
-				arrayLevelCurrent.Add(node2.Attributes["file"].InnerText.ToString());
+				arrayLevelCurrent.Add(node2.Attributes["file"].InnerText);
 
 				string status = node2.Attributes["status"].InnerText;
 				ItemDailyPuzzle.itemDailyPuzzle.dailyPuzzleStatus = status;
@@ -169,7 +169,7 @@ public class MenuModePlay : MonoBehaviour
 		{
 
 			xmlStringList += "<Daily name=\""+(i+1)+"\"";
-			xmlStringList+= " date=\""+dayNow.AddDays (-i).ToShortDateString().ToString()+"\"";
+			xmlStringList+= " date=\""+dayNow.AddDays (-i).ToShortDateString()+"\"";
 			xmlStringList+= " status=\""+"download"+"\"";
 
 			do

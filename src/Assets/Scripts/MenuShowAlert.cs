@@ -17,7 +17,7 @@ public class MenuShowAlert : MonoBehaviour {
 	//Start Menu Show Alert
 	public void startMenuShowAlert(string txtAlertIn){
 		//Get text menu mode play
-		txtErrorAlert.text = txtAlertIn.ToString();
+		txtErrorAlert.text = txtAlertIn;
 	}
 	
 	//Process button 'ok'

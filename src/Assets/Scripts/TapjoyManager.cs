@@ -149,7 +149,6 @@ public class TapjoyManager : MonoBehaviour
 
 	public IEnumerator processEarnedOffer(int amountReward)
 	{
-		float totalCoin = PlayerPrefs.GetFloat("totalCoin");
 		if (GameController.gamecontroller.processCoin(amountReward, "sum"))
 		{
 			MenuEarnCoin.menuEarnCoin.txtTotalCoin.text = PlayerPrefs.GetFloat("totalCoin", 0f).ToString("#,0;(#,0)");

@@ -321,7 +321,6 @@ public class TileController : MonoBehaviour {
 	public void processTile(string s)
 	{
 		if (!stageOfKeyboard) return;
-		bool flagNextQuestion = true;
 		if (s == " ") {
 			try{
 				
@@ -363,7 +362,6 @@ public class TileController : MonoBehaviour {
 						stageOfKeyboard=false; //tắt bàn phím
 					}
 				}
-				flagNextQuestion = true;
 			}
 			if(listTileInputTemp.Count()>0){
 				changeColorTileActive(listTileInput[posCurrentTitle].posX, listTileInput[posCurrentTitle].posY);
@@ -371,7 +369,6 @@ public class TileController : MonoBehaviour {
 			if (checkWord()) {
 				SoundController.soundcontroller.playSoundTrue();
 				stageOfKeyboard = false;
-				flagNextQuestion = false;
 				CrosswordsAlgorithm.crosswordsAlgorithm.updateArrayTileCharacterHint();
 				if(PlayerPrefs.GetString("ItemSelectedMode")=="Level") updateScore();
 				CrosswordsAlgorithm.crosswordsAlgorithm.SaveData();
